@@ -93,12 +93,12 @@ namespace Vim.Interpreter
         internal object __DebugDisplay()
         {
             // Gives the debugger display, which the class attribute shows without quotes.
-            return PrintfModule.PrintFormatToString<FSharpFunc<ParseResult<T>, string>>(new PrintfFormat<FSharpFunc<ParseResult<T>, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ParseResult<T>, string>>(new PrintfFormat<FSharpFunc<ParseResult<T>, string>, Unit, string, string, string>("%+0.8A")).Invoke(this);
         }
 
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString<FSharpFunc<ParseResult<T>, string>>(new PrintfFormat<FSharpFunc<ParseResult<T>, string>, Unit, string, string, ParseResult<T>>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<ParseResult<T>, string>>(new PrintfFormat<FSharpFunc<ParseResult<T>, string>, Unit, string, string, ParseResult<T>>("%+A")).Invoke(this);
         }
 
         [DebuggerNonUserCode]
