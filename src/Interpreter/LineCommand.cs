@@ -338,9 +338,9 @@ namespace Vim.Interpreter
                     var command = (HorizontalSplit)this;
                     int hash = 42;
                     hash = Combine(hash, HashOption(command.commandOption));
-                    // The field is read under its own spelling. It fills the same position as the
-                    // file options in VerticalSplit below, and the two kinds differ only by seed.
-                    hash = Combine(hash, command.fileOptiosn.GetHashCode(comp));
+                    // The file options fill the same position as in VerticalSplit below, and the
+                    // two kinds differ only by seed.
+                    hash = Combine(hash, command.fileOptions.GetHashCode(comp));
                     hash = Combine(hash, command.lineRangeSpecifier.GetHashCode(comp));
                     return hash;
                 }

@@ -83,7 +83,7 @@ namespace Vim.Interpreter
         public class Help(string subject) : LineCommand(38) { internal readonly string subject = subject; }
         public class VimHelp(string subject) : LineCommand(39) { internal readonly string subject = subject; }
         public class HostCommand(bool hasBang, string command, string argument) : LineCommand(41) { internal readonly bool hasBang = hasBang; internal readonly string command = command; internal readonly string argument = argument; }
-        public class HorizontalSplit(LineRangeSpecifier lineRangeSpecifier, FSharpList<string> fileOptiosn, FSharpOption<string> commandOption) : LineCommand(42) { internal readonly LineRangeSpecifier lineRangeSpecifier = lineRangeSpecifier; internal readonly FSharpList<string> fileOptiosn = fileOptiosn; internal readonly FSharpOption<string> commandOption = commandOption; }
+        public class HorizontalSplit(LineRangeSpecifier lineRangeSpecifier, FSharpList<string> fileOptions, FSharpOption<string> commandOption) : LineCommand(42) { internal readonly LineRangeSpecifier lineRangeSpecifier = lineRangeSpecifier; internal readonly FSharpList<string> fileOptions = fileOptions; internal readonly FSharpOption<string> commandOption = commandOption; }
         public class If(FSharpList<ConditionalBlock> blocks) : LineCommand(43) { internal readonly FSharpList<ConditionalBlock> blocks = blocks; }
         public class IfStart(Expression expression) : LineCommand(44) { internal readonly Expression expression = expression; }
         public class ElseIf(Expression expression) : LineCommand(47) { internal readonly Expression expression = expression; }
