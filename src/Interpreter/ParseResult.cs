@@ -120,10 +120,10 @@ namespace Vim.Interpreter
                     // The tags match here, so the cast of obj to the same case as this holds.
                     return this switch
                     {
-                        ParseResult<T>.Succeeded b =>
-                            LanguagePrimitives.GenericComparisonWithComparer(LanguagePrimitives.GenericComparer, b.value, ((ParseResult<T>.Succeeded)obj).value),
-                        ParseResult<T>.Failed c =>
-                            string.CompareOrdinal(c.error, ((ParseResult<T>.Failed)obj).error),
+                        ParseResult<T>.Succeeded succeeded =>
+                            LanguagePrimitives.GenericComparisonWithComparer(LanguagePrimitives.GenericComparer, succeeded.value, ((ParseResult<T>.Succeeded)obj).value),
+                        ParseResult<T>.Failed failed =>
+                            string.CompareOrdinal(failed.error, ((ParseResult<T>.Failed)obj).error),
                         _ =>
                             0,
                     };
@@ -160,10 +160,10 @@ namespace Vim.Interpreter
 
                     return this switch
                     {
-                        ParseResult<T>.Succeeded b =>
-                            LanguagePrimitives.GenericComparisonWithComparer(comp, b.value, ((ParseResult<T>.Succeeded)parseResult).value),
-                        ParseResult<T>.Failed c =>
-                            string.CompareOrdinal(c.error, ((ParseResult<T>.Failed)parseResult).error),
+                        ParseResult<T>.Succeeded succeeded =>
+                            LanguagePrimitives.GenericComparisonWithComparer(comp, succeeded.value, ((ParseResult<T>.Succeeded)parseResult).value),
+                        ParseResult<T>.Failed failed =>
+                            string.CompareOrdinal(failed.error, ((ParseResult<T>.Failed)parseResult).error),
                         _ =>
                             0
                     };
@@ -183,16 +183,16 @@ namespace Vim.Interpreter
                 return 0;
             }
 
-            if (this is ParseResult<T>.Succeeded b)
+            if (this is ParseResult<T>.Succeeded succeeded)
             {
                 // Succeeded hashes as this fixed offset plus the hash of its value. The comparer
                 // is passed through, so the hash follows the same rules as Equals(object,
                 // IEqualityComparer).
-                return -1640531527 + LanguagePrimitives.GenericHashWithComparer(comp, b.value);
+                return -1640531527 + LanguagePrimitives.GenericHashWithComparer(comp, succeeded.value);
             }
 
-            ParseResult<T>.Failed c = (ParseResult<T>.Failed)this;
-            int errorHash = c.error == null ? 0 : c.error.GetHashCode();
+            ParseResult<T>.Failed failed = (ParseResult<T>.Failed)this;
+            int errorHash = failed.error == null ? 0 : failed.error.GetHashCode();
             // (1 << 6) + (1 >> 2) is 64 + 0 = 64, so a Failed result hashes as offset + error hash
             // + 64. A null error gives offset + 64. Equal errors always give equal hashes.
             return -1640531527 + (errorHash + ((1 << 6) + (1 >> 2)));
@@ -228,10 +228,10 @@ namespace Vim.Interpreter
 
             return this switch
             {
-                ParseResult<T>.Succeeded b =>
-                    LanguagePrimitives.GenericEqualityWithComparer(comp, b.value, ((ParseResult<T>.Succeeded)parseResult).value),
-                ParseResult<T>.Failed c =>
-                    string.Equals(c.error, ((ParseResult<T>.Failed)parseResult).error),
+                ParseResult<T>.Succeeded succeeded =>
+                    LanguagePrimitives.GenericEqualityWithComparer(comp, succeeded.value, ((ParseResult<T>.Succeeded)parseResult).value),
+                ParseResult<T>.Failed failed =>
+                    string.Equals(failed.error, ((ParseResult<T>.Failed)parseResult).error),
                 _ =>
                     false
             };
@@ -244,16 +244,15 @@ namespace Vim.Interpreter
         /// </summary>
         internal ParseResult<U> Map<U>(FSharpFunc<T, ParseResult<U>> mapFunc)
         {
-            ParseResult<T>.Failed b;
             if (!(this is ParseResult<T>.Succeeded))
             {
                 // Any instance that is not Succeeded is cast to Failed. A third subclass would
                 // make this cast throw.
-                b = (ParseResult<T>.Failed)(object)this;
-                return ParseResult<U>.NewFailed(b.error);
+                ParseResult<T>.Failed failed = (ParseResult<T>.Failed)this;
+                return ParseResult<U>.NewFailed(failed.error);
             }
-            ParseResult<T>.Succeeded b2 = (ParseResult<T>.Succeeded)(object)this;
-            return mapFunc.Invoke(b2.value);
+            ParseResult<T>.Succeeded succeeded = (ParseResult<T>.Succeeded)this;
+            return mapFunc.Invoke(succeeded.value);
         }
 
         [DebuggerNonUserCode]
@@ -263,38 +262,34 @@ namespace Vim.Interpreter
             {
                 if (obj != null)
                 {
-                    int num;
-                    ParseResult<T> parseResult = this;
-                    if (parseResult is ParseResult<T>.Failed)
+                    int thisTag;
+                    if (this is ParseResult<T>.Failed)
                     {
-                        num = 1;
+                        thisTag = 1;
                     }
                     else
                     {
-                        num = 0;
+                        thisTag = 0;
                     }
 
-                    int num2;
-                    ParseResult<T> parseResult2 = obj;
-                    if (parseResult2 is ParseResult<T>.Failed)
+                    int objTag;
+                    if (obj is ParseResult<T>.Failed)
                     {
-                        num2 = 1;
+                        objTag = 1;
                     }
                     else
                     {
-                        num2 = 0;
+                        objTag = 0;
                     }
-
-                    int num3 = num2;
 
                     // The tags are checked first, so the cast inside the switch always matches the
                     // case of this.
-                    return num == num3 && this switch
+                    return thisTag == objTag && this switch
                     {
-                        ParseResult<T>.Succeeded b =>
-                            LanguagePrimitives.GenericEqualityER(b.value, ((ParseResult<T>.Succeeded)(object)obj).value),
-                        ParseResult<T>.Failed c =>
-                            string.Equals(c.error, ((ParseResult<T>.Failed)(object)obj).error),
+                        ParseResult<T>.Succeeded succeeded =>
+                            LanguagePrimitives.GenericEqualityER(succeeded.value, ((ParseResult<T>.Succeeded)obj).value),
+                        ParseResult<T>.Failed failed =>
+                            string.Equals(failed.error, ((ParseResult<T>.Failed)obj).error),
                         _ => false
                     };
                 }
