@@ -66,18 +66,18 @@ namespace Vim.Modes.Insert
     [DebuggerNonUserCode]
     public int GetHashCode(IEqualityComparer comp) {
       if (this == null) { return 0; } else {
-        int num = 0;
+        int hash = 0;
         // Fields are folded from the last one back to the first, so the snapshot is mixed in last.
         // Reordering these steps changes every hash value. Any new field must be added here and to
         // both Equals methods.
-        num = (((-1640531527 + this.RightDeletionCount) + ((num << 6) + (num >> 2))));
-        num = (((-1640531527 + this.LeftDeletionCount) + ((num << 6) + (num >> 2))));
-        num = (((-1640531527 + this.RightEdgeOffset) + ((num << 6) + (num >> 2))));
-        num = (((-1640531527 + this.LeftEdgeOffset) + ((num << 6) + (num >> 2))));
+        hash = (((-1640531527 + this.RightDeletionCount) + ((hash << 6) + (hash >> 2))));
+        hash = (((-1640531527 + this.LeftDeletionCount) + ((hash << 6) + (hash >> 2))));
+        hash = (((-1640531527 + this.RightEdgeOffset) + ((hash << 6) + (hash >> 2))));
+        hash = (((-1640531527 + this.LeftEdgeOffset) + ((hash << 6) + (hash >> 2))));
         // The snapshot's hash goes through the given comparer, matching how Equals(object,
         // IEqualityComparer) compares it.
-        num = (((-1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<ITextSnapshot>(comp, this.TextSnapshot)) + ((num << 6) + (num >> 2))));
-        return num;
+        hash = (((-1640531527 + LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<ITextSnapshot>(comp, this.TextSnapshot)) + ((hash << 6) + (hash >> 2))));
+        return hash;
       }
     }
     [DebuggerNonUserCode]
@@ -95,17 +95,16 @@ namespace Vim.Modes.Insert
       } else {
         EffectiveChangeData effectiveChangeData = obj as EffectiveChangeData;
         if (effectiveChangeData != null) {
-          EffectiveChangeData effectiveChangeData2 = effectiveChangeData;
-          if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ITextSnapshot>(comp, this.TextSnapshot, effectiveChangeData2.TextSnapshot)) {
+          if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ITextSnapshot>(comp, this.TextSnapshot, effectiveChangeData.TextSnapshot)) {
             return false;
-          } else if (this.LeftEdgeOffset != effectiveChangeData2.LeftEdgeOffset) {
+          } else if (this.LeftEdgeOffset != effectiveChangeData.LeftEdgeOffset) {
             return false;
-          } else if (this.RightEdgeOffset != effectiveChangeData2.RightEdgeOffset) {
+          } else if (this.RightEdgeOffset != effectiveChangeData.RightEdgeOffset) {
             return false;
-          } else if (this.LeftDeletionCount != effectiveChangeData2.LeftDeletionCount) {
+          } else if (this.LeftDeletionCount != effectiveChangeData.LeftDeletionCount) {
             return false;
           } else {
-            return this.RightDeletionCount == effectiveChangeData2.RightDeletionCount;
+            return this.RightDeletionCount == effectiveChangeData.RightDeletionCount;
           }
         } else {
             return false;
@@ -118,21 +117,19 @@ namespace Vim.Modes.Insert
       if (this == null) {
         return (obj == null);
       } else {
-        EffectiveChangeData effectiveChangeData = obj;
-        if (effectiveChangeData != null) {
-          EffectiveChangeData effectiveChangeData2 = effectiveChangeData;
+        if (obj != null) {
           // This overload compares the snapshot with F# equality rather than a supplied comparer.
           // The other four fields are compared as plain integers.
-          if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<ITextSnapshot>(this.TextSnapshot, effectiveChangeData2.TextSnapshot)) {
+          if (!LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<ITextSnapshot>(this.TextSnapshot, obj.TextSnapshot)) {
             return false;
-          } else if (this.LeftEdgeOffset != effectiveChangeData2.LeftEdgeOffset) {
+          } else if (this.LeftEdgeOffset != obj.LeftEdgeOffset) {
             return false;
-          } else if (this.RightEdgeOffset != effectiveChangeData2.RightEdgeOffset) {
+          } else if (this.RightEdgeOffset != obj.RightEdgeOffset) {
             return false;
-          } else if (this.LeftDeletionCount != effectiveChangeData2.LeftDeletionCount) {
+          } else if (this.LeftDeletionCount != obj.LeftDeletionCount) {
             return false;
           } else {
-            return this.RightDeletionCount == effectiveChangeData2.RightDeletionCount;
+            return this.RightDeletionCount == obj.RightDeletionCount;
           }
         } else {
           return false;
